@@ -22,18 +22,23 @@ namespace Ixlelin.Framework
 	// USRDF_DATA "name=value|..." of the user's ZNUSRDFM row with ROLE_CODE 'UXDefault'
 	public class ZZDefault
 	{
+		private Spliter _Defaults;
 		public string UID_CODE { get; set; }
 		public object ZZLiveBlock { get; set; }
 		public StreamContext Trans { get; set; }
 		public string ZZLOGON_ID { get; set; }
 
+		// the row is read once
 		private string Find(string name)
 		{
-			ZNUSRDFMEntity ecZNUSRDFM = new ZNUSRDFMEntity { ROLE_CODE = "UXDefault", LOGON_ID = ZZLOGON_ID, UID_CODE = UID_CODE };
-			Trans.RetrieveEntity(ecZNUSRDFM);
-			Spliter sp = new Spliter(ecZNUSRDFM.USRDF_DATA);
-			sp.Split();
-			return sp[name];
+			if (_Defaults == null)
+			{
+				ZNUSRDFMEntity ecZNUSRDFM = new ZNUSRDFMEntity { ROLE_CODE = "UXDefault", LOGON_ID = ZZLOGON_ID, UID_CODE = UID_CODE };
+				Trans.RetrieveEntity(ecZNUSRDFM);
+				_Defaults = new Spliter(ecZNUSRDFM.USRDF_DATA);
+				_Defaults.Split();
+			}
+			return _Defaults[name];
 		}
 
 		public string getDefault(string name, string value)

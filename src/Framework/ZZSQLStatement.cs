@@ -56,17 +56,25 @@ namespace Ixlelin.Framework
 	// the database's description of a column
 	public class ZZCOLUMN
 	{
+		private Dictionary<string, bool> _PK_COLUMN_BITs = new Dictionary<string, bool>();
 		public StreamContext Trans { get; set; }
 		// the column is in the table's primary key
 		public bool PK_COLUMN_BIT { get; private set; }
 
+		// each column is looked up once
 		public void getDefault(string table, string column)
 		{
+			bool bPK_COLUMN;
+			if (_PK_COLUMN_BITs.TryGetValue(table + "." + column, out bPK_COLUMN))
+			{
+				PK_COLUMN_BIT = bPK_COLUMN;
+				return;
+			}
 			QueryRows qrsKey = new QueryRows(Trans);
 			qrsKey.CommandText = "SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY(i.indkey)"
 				+ " WHERE i.indisprimary AND i.indrelid = '" + table.Replace("'", "''") + "'::regclass AND a.attname = lower('" + column.Replace("'", "''") + "')";
 			qrsKey.Open();
-			PK_COLUMN_BIT = !qrsKey.EOF;
+			PK_COLUMN_BIT = _PK_COLUMN_BITs[table + "." + column] = !qrsKey.EOF;
 			qrsKey.Close();
 		}
 	}
