@@ -1,7 +1,7 @@
 using System;
-using System.Collections.Generic;
 using Dot.StreamObject;
 using Ixlelin.Entity;
+using Ixlelin.Framework.Business;
 using Ixlelin.Framework.Util;
 
 namespace Ixlelin.Framework
@@ -118,13 +118,11 @@ namespace Ixlelin.Framework
 		}
 	}
 
-	public class ZZAccessAuth : Dictionary<string, string>
+	public class ZZAccessAuth : XEventData
 	{
 		public string getValue(string name)
 		{
-			string value;
-			TryGetValue(name, out value);
-			return value;
+			return this[name];
 		}
 
 		public int getInteger(string name)

@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Text;
+using Ixlelin.Framework.Business;
 
 namespace Ixlelin.Framework.Util
 {
@@ -8,7 +8,7 @@ namespace Ixlelin.Framework.Util
 	public class Spliter
 	{
 		private string _Text;
-		private Dictionary<string, string> _Values = new Dictionary<string, string>();
+		private XEventData _Values = new XEventData();
 		public char Separator { get; set; } = '|';
 		public char Separatorb { get; set; } = '=';
 		public bool DecodeBase64 { get; set; }
@@ -31,12 +31,7 @@ namespace Ixlelin.Framework.Util
 		// null for a name not there
 		public string this[string name]
 		{
-			get
-			{
-				string value;
-				_Values.TryGetValue(name, out value);
-				return value;
-			}
+			get { return _Values[name]; }
 		}
 	}
 
