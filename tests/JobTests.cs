@@ -27,6 +27,7 @@ namespace Ixlelin.Tests
 			string html = Get("admin", "ZZEventArgs=RETRIEVE/LOOKUP", "ZZLookup=Car*", "ZZWebOption=USER_NAME01");
 			Assert.Equal("carol", Field(html, "LOGON_ID"));
 			Assert.Equal("Carol", Field(html, "USER_NAME01"));
+			Assert.Contains("UID02107AC SystemError", Get("admin", "ZZEventArgs=RETRIEVE/LOOKUP", "ZZLookup=x", "ZZWebOption=NOPE"));
 		}
 
 		[Fact]
@@ -50,6 +51,8 @@ namespace Ixlelin.Tests
 			string html = Get("admin", "ZZEventArgs=RETRIEVE/ACTIVETAB");
 			Assert.Equal("carol", Field(html, "LOGON_ID"));
 			Assert.Equal("carol", Field(html, "ZZLookup"));
+			Get("admin", "ZZEventArgs=RETRIEVE/LOOKUP", "ZZLookup=bob");
+			Assert.Contains("<option value=\"LOGON_ID\" selected>", Get("admin", "ZZEventArgs=RETRIEVE/ACTIVETAB"));
 		}
 
 		[Fact]
@@ -82,6 +85,7 @@ namespace Ixlelin.Tests
 		[Fact]
 		public void Update()
 		{
+			Sql("UPDATE ZNUSERTM SET ACCESS_CODE1 = 'A' WHERE LOGON_ID = 'admin'", "UPDATE ZNUSERTM SET ZSECURITY_CODE1 = 'A'", "UPDATE ZNCOMPTM SET ZSECURITY_CODE1 = 'A'");
 			string html = Get("admin", "ZZEventArgs=UPDATE", "LOGON_ID=bob", "USER_NAME01=Robert", "COMP_CODE=C02");
 			Assert.DoesNotContain("class=\"exception\"", html);
 			Assert.Equal("admin", Field(html, "UZCHG_USER"));

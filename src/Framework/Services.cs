@@ -75,7 +75,7 @@ namespace Ixlelin.Framework
 	}
 
 	// the logon user's security codes (ACCESS_CODEn of the ZNUSERTM row); a row is within
-	// reach when each code that is set equals the row's ZSECURITY_CODEn
+	// reach when each code that is set equals the row's ZSECURITY_CODEn in the table TABLE_NAME
 	public class ZZDataPermission
 	{
 		public object ZZLiveBlock { get; set; }
@@ -103,7 +103,7 @@ namespace Ixlelin.Framework
 			for (int ii = 1; ii <= 6; ii++)
 			{
 				string sCode = ACCESS_AUTH.getValue("SECURITY_CODE" + ii);
-				if (!sCode.IsNullOrEmpty()) objCondition.Equals("ZSECURITY_CODE" + ii, sCode);
+				if (!sCode.IsNullOrEmpty()) objCondition.Equals(TABLE_NAME + ".ZSECURITY_CODE" + ii, sCode);
 			}
 		}
 

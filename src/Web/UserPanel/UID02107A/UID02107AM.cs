@@ -72,6 +72,7 @@ namespace Ixlelin.UserPanel
                 
                 _DataPermission.TABLE_NAME = "ZNCOMPTM";
                 _DataPermission.AccessCondition(objCondition);
+                _DataPermission.TABLE_NAME = "ZNUSERTM";
 
 				objEntityContainer = Trans.RetrieveEntitys(objRetrieveEntity);
 				if( objEntityContainer.Count == 0 ) {

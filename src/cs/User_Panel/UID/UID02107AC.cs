@@ -73,7 +73,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data["LOOKUP_DATA"] = _UID02107AV.ZZLookup;
 					_XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "LOGON_ID";
 				    _UID02107AV.ZZPanels["UID02107A", "lookup"] = _UID02107AV.ZZLookup;
-				    _UID02107AV.ZZPanels["UID02107A", "column"] = _UID02107AV.ZZLookup;
+				    _UID02107AV.ZZPanels["UID02107A", "column"] = "LOGON_ID";
 				}
 			}
 			else if (cDefined_Code == "PICKUP")
@@ -257,6 +257,7 @@ namespace Ixlelin.UserPanel
 			catch(Exception oZZException)
 			{
 				// Unknown defined errors was logging here
+				_UID02107AV.Exceptions.Add(new LogisticException(ZFILE_NAME, "SystemError", ""));
 				ZZTrace.Error(ZFILE_NAME, oZZException);
 				try 
 				{ 
