@@ -300,61 +300,61 @@ namespace Ixlelin.UserPanel
 			}
             _DataPermission.AccessCondition(objCondition);
 
-            List<ZNUSERTMEntity> ecZNUSERTM = Trans.RetrieveEntitys<ZNUSERTMEntity>(criteria);
+            List<ZNUSERTMEntity> arZNUSERTM = Trans.RetrieveEntitys<ZNUSERTMEntity>(criteria);
 			
-			ZZTrace.Debug(ZFILE_NAME, "...123456...[" + ecZNUSERTM.Count);
+			ZZTrace.Debug(ZFILE_NAME, "...123456...[" + arZNUSERTM.Count);
 
-			if( ecZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "NEXT" ) {
+			if( arZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "NEXT" ) {
 				_Entity.Exceptions.Add(new LogisticException("LOGON_ID", "DataEOF", "DataEOF"));
 				return _Entity;
 			}
-			else if( ecZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "PREV" ) {
+			else if( arZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "PREV" ) {
 				_Entity.Exceptions.Add(new LogisticException("LOGON_ID", "DataBOF", "DataBOF"));
 				return _Entity;
 			}
-			else if( ecZNUSERTM.Count == 0 && (objEventArgs.UDEF_CODE == "FIRST" || objEventArgs.UDEF_CODE == "LAST") ) {
+			else if( arZNUSERTM.Count == 0 && (objEventArgs.UDEF_CODE == "FIRST" || objEventArgs.UDEF_CODE == "LAST") ) {
 				_Entity.Exceptions.Add(new LogisticException("LOGON_ID", "DataBlank", "DataBlank"));
 				return _Entity;
 			}
-			else if( ecZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "LOOKUP" ) {
+			else if( arZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "LOOKUP" ) {
 			}
-			else if( ecZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "ACTIVETAB" ) {
+			else if( arZNUSERTM.Count == 0 && objEventArgs.UDEF_CODE == "ACTIVETAB" ) {
 			}
-			else if( ecZNUSERTM.Count == 0 ) {
+			else if( arZNUSERTM.Count == 0 ) {
 				if( objEventArgs.UDEF_CODE == "CANCEL" ) {
 					_Entity.DATA_STATUS_CODE = "Verified";
 				}
 			}
 			else {
-				ZNUSERTMEntity ecZNUSERTM_ = (ZNUSERTMEntity) ecZNUSERTM[0];
+				ZNUSERTMEntity ecZNUSERTM = arZNUSERTM[0];
 
                 ZZTrace.IXLELIN_DEBUG_LOG = true;
 
-				_Entity.LOGON_ID = ecZNUSERTM_.LOGON_ID;
-				_Entity.USER_NAME01 = ecZNUSERTM_.USER_NAME01;
-				_Entity.ALIAS_NAME = ecZNUSERTM_.ALIAS_NAME;
-				_Entity.ROLE_CODE = ecZNUSERTM_.ROLE_CODE;
-				_Entity.COMP_CODE = ecZNUSERTM_.COMP_CODE;
-				_Entity.DEPT_CODE = ecZNUSERTM_.DEPT_CODE;
-				_Entity.ACCESS_CODE1 = ecZNUSERTM_.ACCESS_CODE1;
-				_Entity.ACCESS_CODE4 = ecZNUSERTM_.ACCESS_CODE4;
-				_Entity.ACCESS_CODE2 = ecZNUSERTM_.ACCESS_CODE2;
-				_Entity.ACCESS_CODE5 = ecZNUSERTM_.ACCESS_CODE5;
-				_Entity.ACCESS_CODE3 = ecZNUSERTM_.ACCESS_CODE3;
-				_Entity.ACCESS_CODE6 = ecZNUSERTM_.ACCESS_CODE6;
-				_Entity.ACTIVE_FM = ecZNUSERTM_.ACTIVE_FM;
-				_Entity.ACTIVE_TO = ecZNUSERTM_.ACTIVE_TO;
-				_Entity.ACTIVE_BIT = ecZNUSERTM_.ACTIVE_BIT;
-				_Entity.UZADD_DATE = _Convert.ToDateTimeString(ecZNUSERTM_.ZADD_DATE);
-				_Entity.UZADD_USER = ecZNUSERTM_.ZADD_USER;
-				_Entity.UZCHG_DATE = _Convert.ToDateTimeString(ecZNUSERTM_.ZCHG_DATE);
-				_Entity.UZCHG_USER = ecZNUSERTM_.ZCHG_USER;
-				_Entity.USECURITY_CODE1 = ecZNUSERTM_.ZSECURITY_CODE1;
-				_Entity.USECURITY_CODE2 = ecZNUSERTM_.ZSECURITY_CODE2;
-				_Entity.USECURITY_CODE3 = ecZNUSERTM_.ZSECURITY_CODE3;
-				_Entity.USECURITY_CODE4 = ecZNUSERTM_.ZSECURITY_CODE4;
-				_Entity.USECURITY_CODE5 = ecZNUSERTM_.ZSECURITY_CODE5;
-				_Entity.USECURITY_CODE6 = ecZNUSERTM_.ZSECURITY_CODE6;
+				_Entity.LOGON_ID = ecZNUSERTM.LOGON_ID;
+				_Entity.USER_NAME01 = ecZNUSERTM.USER_NAME01;
+				_Entity.ALIAS_NAME = ecZNUSERTM.ALIAS_NAME;
+				_Entity.ROLE_CODE = ecZNUSERTM.ROLE_CODE;
+				_Entity.COMP_CODE = ecZNUSERTM.COMP_CODE;
+				_Entity.DEPT_CODE = ecZNUSERTM.DEPT_CODE;
+				_Entity.ACCESS_CODE1 = ecZNUSERTM.ACCESS_CODE1;
+				_Entity.ACCESS_CODE4 = ecZNUSERTM.ACCESS_CODE4;
+				_Entity.ACCESS_CODE2 = ecZNUSERTM.ACCESS_CODE2;
+				_Entity.ACCESS_CODE5 = ecZNUSERTM.ACCESS_CODE5;
+				_Entity.ACCESS_CODE3 = ecZNUSERTM.ACCESS_CODE3;
+				_Entity.ACCESS_CODE6 = ecZNUSERTM.ACCESS_CODE6;
+				_Entity.ACTIVE_FM = ecZNUSERTM.ACTIVE_FM;
+				_Entity.ACTIVE_TO = ecZNUSERTM.ACTIVE_TO;
+				_Entity.ACTIVE_BIT = ecZNUSERTM.ACTIVE_BIT;
+				_Entity.UZADD_DATE = _Convert.ToDateTimeString(ecZNUSERTM.ZADD_DATE);
+				_Entity.UZADD_USER = ecZNUSERTM.ZADD_USER;
+				_Entity.UZCHG_DATE = _Convert.ToDateTimeString(ecZNUSERTM.ZCHG_DATE);
+				_Entity.UZCHG_USER = ecZNUSERTM.ZCHG_USER;
+				_Entity.USECURITY_CODE1 = ecZNUSERTM.ZSECURITY_CODE1;
+				_Entity.USECURITY_CODE2 = ecZNUSERTM.ZSECURITY_CODE2;
+				_Entity.USECURITY_CODE3 = ecZNUSERTM.ZSECURITY_CODE3;
+				_Entity.USECURITY_CODE4 = ecZNUSERTM.ZSECURITY_CODE4;
+				_Entity.USECURITY_CODE5 = ecZNUSERTM.ZSECURITY_CODE5;
+				_Entity.USECURITY_CODE6 = ecZNUSERTM.ZSECURITY_CODE6;
 				_Entity.DATA_STATUS_CODE = "Verified";
 			}
 
