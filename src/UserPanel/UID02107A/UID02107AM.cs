@@ -223,19 +223,19 @@ namespace Ixlelin.UserPanel
 			criteria.Top = objEventArgs.Top;
 			objCondition = criteria.NewCondition();
 
-			Boolean	sOrderByAsc = _Setting.getBoolean("ZZOrderByAsc","YES");
+			Boolean	bOrderByAsc = _Setting.getBoolean("ZZOrderByAsc","YES");
 			String	sLOOKUP_COLUMN_NAME, sLOOKUP_DATA, sLOOKUP_COLUMN;
 			Condition objCondition2;
 			switch( objEventArgs.UDEF_CODE ) {
 				case "FIRST":
-			        criteria.OrderBy("LOGON_ID", sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", bOrderByAsc);
 					break;
 				case "LAST":
-			        criteria.OrderBy("LOGON_ID", !sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", !bOrderByAsc);
 					break;
 				case "NEXT":
 					if( _Entity.P_DATA == "" ) {
-						if( sOrderByAsc ) {
+						if( bOrderByAsc ) {
 							objCondition.GreaterThan("LOGON_ID", _Entity.LOGON_ID);
 						}
 						else {
@@ -243,26 +243,26 @@ namespace Ixlelin.UserPanel
 						}
 					}
 					else {
-						if( sOrderByAsc ) {
+						if( bOrderByAsc ) {
 							objCondition.GreaterThan("LOGON_ID", _Entity.P_DATA);
 						}
 						else {
 							objCondition.LessThan("LOGON_ID", _Entity.P_DATA);
 						}
 					}
-			        criteria.OrderBy("LOGON_ID", sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", bOrderByAsc);
 					break;
 				case "PREV":
-					if( sOrderByAsc ) {
+					if( bOrderByAsc ) {
 						objCondition.LessThan("LOGON_ID", _Entity.LOGON_ID);
 					}
 				    else {
 						objCondition.GreaterThan("LOGON_ID", _Entity.LOGON_ID);
 					}
-			        criteria.OrderBy("LOGON_ID", !sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", !bOrderByAsc);
 					break;
 				case "CANCEL":
-			        criteria.OrderBy("LOGON_ID", sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", bOrderByAsc);
 					break;
 				case "LOOKUP":
 					ZZTrace.Debug(ZFILE_NAME, "...LOOKUP_COLUMN_NAME...["+objEventArgs.Data["LOOKUP_COLUMN_NAME"]);
@@ -283,19 +283,19 @@ namespace Ixlelin.UserPanel
 							objCondition.Expression(sLOOKUP_COLUMN, sLOOKUP_DATA);
 						}
 					}
-			        criteria.OrderBy("LOGON_ID", sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", bOrderByAsc);
 					break;
 				case "ACTIVETAB":
 					if( _Entity.LOGON_ID != "" ) {
 						objCondition.Equals("LOGON_ID", _Entity.LOGON_ID);
 					}
-			        criteria.OrderBy("LOGON_ID", sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", bOrderByAsc);
 					break;
 				default:
 					if( _Entity.LOGON_ID != "" ) {
 						objCondition.Equals("LOGON_ID", _Entity.LOGON_ID);
 					}
-			        criteria.OrderBy("LOGON_ID", sOrderByAsc);
+			        criteria.OrderBy("LOGON_ID", bOrderByAsc);
 					break;
 			}
             _DataPermission.AccessCondition(objCondition);
