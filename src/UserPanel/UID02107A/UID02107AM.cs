@@ -718,7 +718,7 @@ namespace Ixlelin.UserPanel
 
 #region <<User Define Area>>
 
-        public UID02107AE UserDefine(XEventArgs cMethod, UID02107AE _Entity)
+        public UID02107AE UserDefine(XEventArgs objEventArgs, UID02107AE _Entity)
         {
             return _Entity;
         }
