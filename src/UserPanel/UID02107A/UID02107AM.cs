@@ -557,23 +557,23 @@ namespace Ixlelin.UserPanel
                         qrsUXDefault.Open();
                         while (!qrsUXDefault.EOF)
                         {
-                            ZNUSRDFMEntity ecZNUSRDFM2 = new ZNUSRDFMEntity();
-                            ecZNUSRDFM2.ROLE_CODE = "UXDefault";
-                            ecZNUSRDFM2.LOGON_ID = _Entity.LOGON_ID;
-                            ecZNUSRDFM2.UID_CODE = qrsUXDefault.getValue("UID_CODE");
+                            ZNUSRDFMEntity ecZNUSRDFM = new ZNUSRDFMEntity();
+                            ecZNUSRDFM.ROLE_CODE = "UXDefault";
+                            ecZNUSRDFM.LOGON_ID = _Entity.LOGON_ID;
+                            ecZNUSRDFM.UID_CODE = qrsUXDefault.getValue("UID_CODE");
 
-                            Trans.RetrieveEntity(ecZNUSRDFM2);
-                            if (!ecZNUSRDFM2.Verified)
+                            Trans.RetrieveEntity(ecZNUSRDFM);
+                            if (!ecZNUSRDFM.Verified)
                             {
-                                ecZNUSRDFM2.ROLE_CODE = "UXDefault";
-                                ecZNUSRDFM2.LOGON_ID = _Entity.LOGON_ID;
-                                ecZNUSRDFM2.UID_CODE = qrsUXDefault.getValue("UID_CODE");
-                                ecZNUSRDFM2.USRDF_CODE = qrsUXDefault.getValue("USRDF_CODE");
-                                ecZNUSRDFM2.USRDF_DATA = qrsUXDefault.getValue("USRDF_DATA");
-                                ecZNUSRDFM2.USRDF_NAME01 = qrsUXDefault.getValue("USRDF_NAME01");
-                                ecZNUSRDFM2.USRDF_NAME02 = qrsUXDefault.getValue("USRDF_NAME02");
-                                ecZNUSRDFM2.ACTIVE_BIT = false;
-                                Trans.SaveChanges(ecZNUSRDFM2);
+                                ecZNUSRDFM.ROLE_CODE = "UXDefault";
+                                ecZNUSRDFM.LOGON_ID = _Entity.LOGON_ID;
+                                ecZNUSRDFM.UID_CODE = qrsUXDefault.getValue("UID_CODE");
+                                ecZNUSRDFM.USRDF_CODE = qrsUXDefault.getValue("USRDF_CODE");
+                                ecZNUSRDFM.USRDF_DATA = qrsUXDefault.getValue("USRDF_DATA");
+                                ecZNUSRDFM.USRDF_NAME01 = qrsUXDefault.getValue("USRDF_NAME01");
+                                ecZNUSRDFM.USRDF_NAME02 = qrsUXDefault.getValue("USRDF_NAME02");
+                                ecZNUSRDFM.ACTIVE_BIT = false;
+                                Trans.SaveChanges(ecZNUSRDFM);
                             }
                             qrsUXDefault.MoveNext();
                         }
@@ -585,22 +585,22 @@ namespace Ixlelin.UserPanel
                         qrsUXDefault2.Open();
                         while (!qrsUXDefault2.EOF)
                         {
-                            ZNVARTBMEntity ecZNVARTBM2 = new ZNVARTBMEntity();
-                            ecZNVARTBM2.ROLE_CODE = "UXDefault";
-                            ecZNVARTBM2.LOGON_ID = _Entity.LOGON_ID;
-                            ecZNVARTBM2.VART_CODE = qrsUXDefault2.getValue("VART_CODE");
+                            ZNVARTBMEntity ecZNVARTBM = new ZNVARTBMEntity();
+                            ecZNVARTBM.ROLE_CODE = "UXDefault";
+                            ecZNVARTBM.LOGON_ID = _Entity.LOGON_ID;
+                            ecZNVARTBM.VART_CODE = qrsUXDefault2.getValue("VART_CODE");
 
-                            Trans.RetrieveEntity(ecZNVARTBM2);
-                            if (!ecZNVARTBM2.Verified)
+                            Trans.RetrieveEntity(ecZNVARTBM);
+                            if (!ecZNVARTBM.Verified)
                             {
-                                ecZNVARTBM2.ROLE_CODE = "UXDefault";
-                                ecZNVARTBM2.LOGON_ID = _Entity.LOGON_ID;
-                                ecZNVARTBM2.VART_CODE = qrsUXDefault2.getValue("VART_CODE");
-                                ecZNVARTBM2.VART_VALUE = qrsUXDefault2.getValue("VART_VALUE");
-                                ecZNVARTBM2.VART_NAME01 = qrsUXDefault2.getValue("VART_NAME01");
-                                ecZNVARTBM2.VART_NAME02 = qrsUXDefault2.getValue("VART_NAME02");
-                                ecZNVARTBM2.ACTIVE_BIT = false;
-                                Trans.SaveChanges(ecZNVARTBM2);
+                                ecZNVARTBM.ROLE_CODE = "UXDefault";
+                                ecZNVARTBM.LOGON_ID = _Entity.LOGON_ID;
+                                ecZNVARTBM.VART_CODE = qrsUXDefault2.getValue("VART_CODE");
+                                ecZNVARTBM.VART_VALUE = qrsUXDefault2.getValue("VART_VALUE");
+                                ecZNVARTBM.VART_NAME01 = qrsUXDefault2.getValue("VART_NAME01");
+                                ecZNVARTBM.VART_NAME02 = qrsUXDefault2.getValue("VART_NAME02");
+                                ecZNVARTBM.ACTIVE_BIT = false;
+                                Trans.SaveChanges(ecZNVARTBM);
                             }
                             qrsUXDefault2.MoveNext();
                         }
@@ -612,24 +612,24 @@ namespace Ixlelin.UserPanel
                         qrsUXDefault3.Open();
                         while (!qrsUXDefault3.EOF)
                         {
-                            ZNCFGTBMEntity ecZNCFGTBM2 = new ZNCFGTBMEntity();
-                            ecZNCFGTBM2.ROLE_CODE = "UXDefault";
-                            ecZNCFGTBM2.LOGON_ID = _Entity.LOGON_ID;
-                            ecZNCFGTBM2.VART_CODE = qrsUXDefault3.getValue("VART_CODE");
+                            ZNCFGTBMEntity ecZNCFGTBM = new ZNCFGTBMEntity();
+                            ecZNCFGTBM.ROLE_CODE = "UXDefault";
+                            ecZNCFGTBM.LOGON_ID = _Entity.LOGON_ID;
+                            ecZNCFGTBM.VART_CODE = qrsUXDefault3.getValue("VART_CODE");
 
-                            Trans.RetrieveEntity(ecZNCFGTBM2);
-                            if (!ecZNCFGTBM2.Verified)
+                            Trans.RetrieveEntity(ecZNCFGTBM);
+                            if (!ecZNCFGTBM.Verified)
                             {
-                                ecZNCFGTBM2.ROLE_CODE = "UXDefault";
-                                ecZNCFGTBM2.LOGON_ID = _Entity.LOGON_ID;
-                                ecZNCFGTBM2.VART_CODE = qrsUXDefault3.getValue("VART_CODE");
-                                ecZNCFGTBM2.VART_VALUE = qrsUXDefault3.getValue("VART_VALUE");
-                                ecZNCFGTBM2.VART_NAME01 = qrsUXDefault3.getValue("VART_NAME01");
-                                ecZNCFGTBM2.VART_NAME02 = qrsUXDefault3.getValue("VART_NAME02");
-                                ecZNCFGTBM2.VART_CLASS_CODE = qrsUXDefault3.getValue("VART_CLASS_CODE");
-                                ecZNCFGTBM2.VART_TP_CODE = qrsUXDefault3.getValue("VART_TP_CODE");
-                                ecZNCFGTBM2.ACTIVE_BIT = false;
-                                Trans.SaveChanges(ecZNCFGTBM2);
+                                ecZNCFGTBM.ROLE_CODE = "UXDefault";
+                                ecZNCFGTBM.LOGON_ID = _Entity.LOGON_ID;
+                                ecZNCFGTBM.VART_CODE = qrsUXDefault3.getValue("VART_CODE");
+                                ecZNCFGTBM.VART_VALUE = qrsUXDefault3.getValue("VART_VALUE");
+                                ecZNCFGTBM.VART_NAME01 = qrsUXDefault3.getValue("VART_NAME01");
+                                ecZNCFGTBM.VART_NAME02 = qrsUXDefault3.getValue("VART_NAME02");
+                                ecZNCFGTBM.VART_CLASS_CODE = qrsUXDefault3.getValue("VART_CLASS_CODE");
+                                ecZNCFGTBM.VART_TP_CODE = qrsUXDefault3.getValue("VART_TP_CODE");
+                                ecZNCFGTBM.ACTIVE_BIT = false;
+                                Trans.SaveChanges(ecZNCFGTBM);
                             }
                             qrsUXDefault3.MoveNext();
                         }
