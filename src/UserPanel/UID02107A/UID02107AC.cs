@@ -99,36 +99,36 @@ namespace Ixlelin.UserPanel
 		
 			#region 讀取資料庫資料
 			ZZTrace.Debug(ZFILE_NAME,"...123456...DATA_STATUS_CODE1 ");
-		    UID02107AE Entity1 = _UID02107AM.Retrieves(_XEventArgs, Entity);
-			ZZTrace.Debug(ZFILE_NAME,"...123456...DATA_STATUS_CODE2 " + Entity1.DATA_STATUS_CODE);
-			foreach(Dot.StreamObject.LogisticException oZZLogisticException in Entity1.Exceptions)
+		    UID02107AE oZZUID02107AE = _UID02107AM.Retrieves(_XEventArgs, Entity);
+			ZZTrace.Debug(ZFILE_NAME,"...123456...DATA_STATUS_CODE2 " + oZZUID02107AE.DATA_STATUS_CODE);
+			foreach(Dot.StreamObject.LogisticException oZZLogisticException in oZZUID02107AE.Exceptions)
 			{
 				ZZTrace.Debug(ZFILE_NAME,"...123456...Exceptions " + oZZLogisticException.Name + " - " + oZZLogisticException.Logistic + " - " + oZZLogisticException.Refx);
 			}
-			ZZTrace.Debug(ZFILE_NAME,"...123456...Count " + Entity1.Exceptions.Count);
-		    ZZTrace.Debug(ZFILE_NAME,Entity1.LOGON_ID);
+			ZZTrace.Debug(ZFILE_NAME,"...123456...Count " + oZZUID02107AE.Exceptions.Count);
+		    ZZTrace.Debug(ZFILE_NAME,oZZUID02107AE.LOGON_ID);
 			#endregion
 			
 			#region <lookup>直接按下查詢結果
 			if (cDefined_Code == "LOOKUP")
 			{
-				if (Entity1.DATA_STATUS_CODE == "Verified")
+				if (oZZUID02107AE.DATA_STATUS_CODE == "Verified")
 				{
-					_UID02107AV.Entity = Entity1;
+					_UID02107AV.Entity = oZZUID02107AE;
 					_UID02107AV.ZZVIEW_STATUS_CODE = _UID02107AV.ZZEventStatus;
 					_UID02107AV.ZZVIEW_STAGEU_CODE = _UID02107AV.ZZEventStage;
 				}
 			}
 			else //PICK_BACK, RETURN_BACK, ACTIVE_TAB
 			{
-				if (Entity1.DATA_STATUS_CODE == "Verified")
+				if (oZZUID02107AE.DATA_STATUS_CODE == "Verified")
 				{
-					_UID02107AV.Entity = Entity1;
+					_UID02107AV.Entity = oZZUID02107AE;
 					_UID02107AV.ZZVIEW_STATUS_CODE = _UID02107AV.ZZEventStatus;
 					_UID02107AV.ZZVIEW_STAGEU_CODE = _UID02107AV.ZZEventStage;
 				}
 			}
-			_UID02107AV.Exceptions = Entity1.Exceptions;
+			_UID02107AV.Exceptions = oZZUID02107AE.Exceptions;
 			#endregion
 			}
 
